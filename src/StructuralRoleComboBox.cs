@@ -72,7 +72,7 @@ namespace AnalyticalAutomationGUI.ComboBox
 
             List<AssociativeNode> args = new List<AssociativeNode>()
             {
-              AstFactory.BuildStringNode(System.Enum.GetName(typeof(AnalyticalStructuralRole), currentRole))
+              AstFactory.BuildStringNode(Enum.GetName(typeof(AnalyticalStructuralRole), currentRole))
             };
 
             // The role crosses into the script as its enum name, so renaming an
